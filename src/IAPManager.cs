@@ -167,7 +167,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 GameConstan.AddGem(1000);
                 SoundManager.instance.Sound_BuyIAP();
                 break;
-            case "btnBuyStarterPack":
+            case IAPProductID.PRODUCT_STARTERPACK:
                 GameConstan.AddCoin(4000);
                 GameConstan.AddGem(25);
                 PlayerPrefs.SetInt("is_buy_starter_pack", 1);
@@ -360,6 +360,13 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 args.purchasedProduct.definition.id));
 
             addCoinGem(IAPProductID.PRODUCT_SOUSPACK);
+        }
+        else if (string.Equals(args.purchasedProduct.definition.id, IAPProductID.PRODUCT_STARTERPACK, System.StringComparison.Ordinal))
+        {
+            Debug.Log(string.Format("Success Purchase: Product: '{0}'",
+                args.purchasedProduct.definition.id));
+
+            addCoinGem(IAPProductID.PRODUCT_STARTERPACK);
         }
         else
         {
