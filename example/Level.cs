@@ -25,13 +25,13 @@ public class Level
 		Script<SoundManager>("SoundManager", null);
 
 		GameObject screen = New("GameWin", null, false);
-		GameObject coinPanel = New("CoinPanel", screen), counterPanel = New("XPPanel", screen);
+		GameObject coinPanel = New("CoinPanel", screen);
+		counterPanel = New("XPPanel", screen);
 		for (int i = 0; i < stars.Length; i++)
 		{
 			stars[i] = Add<Image>("Star" + i, screen);
 			New("StarFull", stars[i].gameObject, false);
 		}
-		this.counterPanel = counterPanel;
 		coins = Add<Text>("txtCoins", coinPanel, false);
 		counter = Add<Text>("txtXP", counterPanel, false);
 		button = Add<Image>("btnGreat", screen).gameObject;
