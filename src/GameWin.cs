@@ -222,8 +222,8 @@ public class GameWin : MonoBehaviour {
 	}
 
 	private void beginAnimationWin(){
-		// Always requests 3 star drops. oncomplete then continues with the actual star count.
-		StartCoroutine(this.starAnim(3));
+		// Drops the earned stars; with none earned the coin and counter animation starts at once.
+		StartCoroutine(this.starAnim(star));
 	}
 
 	void changeAlphaVal (float a) {

@@ -26,9 +26,12 @@ public class WinScreenTests
 		GameSetting.isTestGame = true;
 		Play.Win();
 		Assert.Equal(3, PlayerPrefs.GetInt("numberStar12"));
-		Play.Win(16, coins: 100);
+		Level unknown = Play.Win(16, coins: 100);
 		Assert.Contains("Number_star_level=0", Play.output.ToString());
 		Assert.Equal(0, PlayerPrefs.GetInt("numberStar16"));
+		Assert.DoesNotContain(unknown.stars, star => star.transform.GetChild(0).gameObject.activeSelf);
+		Assert.Equal("+100", unknown.coins.text);
+		Assert.True(Engine.time < 10);
 	}
 
 	[Fact]
