@@ -187,8 +187,7 @@ public class GameWin : MonoBehaviour {
 		}
 		// Running count of wins across sessions. It is passed to the rate prompt, which is skipped
 		// on level 30.
-		int win = 0;
-		win = PlayerPrefs.GetInt ("IndextGameWin") + 1;
+		int win = PlayerPrefs.GetInt ("IndextGameWin") + 1;
 		PlayerPrefs.SetInt ("IndextGameWin", win);
 		PlayerPrefs.Save ();
 		if(GameSetting.Num_Levels != 30)
@@ -204,11 +203,11 @@ public class GameWin : MonoBehaviour {
 		//Send log complete level
 		Dictionary<string, object> dic = new Dictionary<string, object> ();
 		dic ["win_level"] = GameSetting.Num_Levels;
-		FB.LogAppEvent ("win_level", (float)GameSetting.Num_Levels, dic);
+		FB.LogAppEvent ("win_level", GameSetting.Num_Levels, dic);
 
 		Dictionary<string, object> dic1 = new Dictionary<string, object> ();
 		dic1 ["Number_star_level"] = star;
-		FB.LogAppEvent ("Number_star_level", (float)GameSetting.Num_Levels, dic1);
+		FB.LogAppEvent ("Number_star_level", GameSetting.Num_Levels, dic1);
 
 
 	}
@@ -330,7 +329,7 @@ public class GameWin : MonoBehaviour {
 		int val = (int)hash["stars"];
 
 		i++;
-		GameObject obj1 = Instantiate(particalStar) as GameObject;
+		GameObject obj1 = Instantiate(particalStar);
 		obj1.transform.position = imgStar[i-1].transform.position;
 		StartCoroutine(starAnim(star));
 	}
