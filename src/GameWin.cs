@@ -142,21 +142,21 @@ public class GameWin : MonoBehaviour {
 		}
 
 		// Stored stars for this level. They default to 0 when the level has never been rated.
-		int star1 = PlayerPrefs.GetInt("numberStar" + GameSetting.Num_Levels);
+		int storedStar = PlayerPrefs.GetInt("numberStar" + GameSetting.Num_Levels);
 		int level = GameSetting.Num_Levels + 1;
 		// First win of the furthest level: unlock the next level, keep the better star count, and
 		// flag that a new level opened. Replays only raise the stars when they beat both STAR and
 		// the stored value.
 		if(level > PlayerPrefsX.GetInt("Levels", 1)){
 			PlayerPrefs.SetInt("Levels", level);
-			if(star > star1)
+			if(star > storedStar)
 			{
 				PlayerPrefs.SetInt("numberStar"+ GameSetting.Num_Levels, star);
 			}
 			PlayerPrefsX.SetBool("openNewLevel", true);
 			PlayerPrefs.Save(); //Unlock level moi
 		}
-		else if(star > GameSetting.STAR && star > star1)
+		else if(star > GameSetting.STAR && star > storedStar)
 		{
 			PlayerPrefs.SetInt("numberStar" + GameSetting.Num_Levels, star);
 		}
@@ -329,8 +329,8 @@ public class GameWin : MonoBehaviour {
 		int val = (int)hash["stars"];
 
 		i++;
-		GameObject obj1 = Instantiate(particalStar);
-		obj1.transform.position = imgStar[i-1].transform.position;
+		GameObject particle = Instantiate(particalStar);
+		particle.transform.position = imgStar[i-1].transform.position;
 		StartCoroutine(starAnim(star));
 	}
 
