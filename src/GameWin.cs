@@ -325,6 +325,9 @@ public class GameWin : MonoBehaviour {
 	/// </summary>
 	void oncomplete(object obj)
 	{
+		Hashtable hash = (Hashtable)obj;
+		int val = (int)hash["stars"];
+
 		i++;
 		GameObject particle = Instantiate(particalStar);
 		particle.transform.position = imgStar[i-1].transform.position;
